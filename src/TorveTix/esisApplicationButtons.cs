@@ -38,6 +38,10 @@ namespace Dravora
             RibbonPanel ribbonPanel = application.CreateRibbonPanel("Dravora");
             string thisAssemblyPath = Assembly.GetExecutingAssembly().Location;
 
+            // The button images are read through System.Resources.Extensions, asked for as version 4.0.0.0: hand it the one beside this dll
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => new AssemblyName(args.Name).Name == "System.Resources.Extensions"
+                ? Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(thisAssemblyPath), "System.Resources.Extensions.dll")) : null;
+
             PushButtonData buttonData = new PushButtonData("RunLayersCommandButton",
                    "Layers Manager",
                    thisAssemblyPath,
