@@ -54,6 +54,7 @@ namespace Dravora
 
             argfn  = argfn.Replace("/", "\\");
             argfn  = argfn.Replace("file:\\\\\\", "");
+            argfn  = argfn.Replace("file:", ""); // UNC path of a network share keeps its leading \\
 
             if (!System.IO.File.Exists(argfn))
                 debugMSG = debugMSG + "File not found: " + argfn + "\r\n";
