@@ -302,11 +302,10 @@ namespace Dravora
 
             for (int i = 0; i < layersNumber; i++)
             {
-                TreeNode node = new TreeNode();
                 double layerWidth = UnitUtils.ConvertFromInternalUnits(type.MaterialLayer[i].Width, UNTYPE);
                 string LayerName = type.MaterialLayer[i].MaterialName.Trim();
 
-                node = form.treeView.Nodes[type.GroupName].Nodes[type.Type_Name].Nodes.Add(string.Format("{0} ({1}{2})", LayerName, layerWidth.ToString(strNumberFormat), UNITSYMBOL));
+                TreeNode node = form.treeView.Nodes[type.GroupName].Nodes[type.Type_Name].Nodes.Add(string.Format("{0} ({1}{2})", LayerName, layerWidth.ToString(strNumberFormat), UNITSYMBOL));
 
                 fieldTypeString += "<L>";
 
